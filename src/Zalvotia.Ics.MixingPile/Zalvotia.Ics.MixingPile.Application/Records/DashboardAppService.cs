@@ -36,13 +36,13 @@ public class DashboardAppService : MixingPileAppService, IDashboardAppService
     
     public DashboardAppService(IMixingPileRecordRepository repository, IMixingPileClientRepository clientRepository,
         IMixingPileClientCurrentCacheManager cacheManager,
-        IMixingPileRecordExcelExporter staffInfoExcelExporter,
+        IMixingPileRecordExcelExporter mixingPileRecordExcelExporter,
         IMixingPileDetailRepository detailRepository,
         ISettingManager settingManager)
     {
         _repository = repository;
         _clientRepository = clientRepository;
-        _mixingPileRecordExcelExporter = staffInfoExcelExporter;
+        _mixingPileRecordExcelExporter = mixingPileRecordExcelExporter;
         _cacheManager = cacheManager;
         _detailRepository = detailRepository;
         _settingManager = settingManager;
