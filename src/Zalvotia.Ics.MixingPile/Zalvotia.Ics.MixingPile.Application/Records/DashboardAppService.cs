@@ -50,12 +50,12 @@ public class DashboardAppService : MixingPileAppService, IDashboardAppService
 
     public virtual async Task<ProjectInfo> GetProjectInfoAsync()
     {
-        var query = (await _repository.GetQueryableAsync()).GroupBy(@_ => @_.TenantId, g => new ProjectInfo
+        var query = (await _repository.GetQueryableAsync()).GroupBy(x => x.TenantId, g => new ProjectInfo
         {
             TotalRecordCount = g.Count(),
-            TotalSumDepth = g.Sum(@_ => @_.SumDepth2),
-            TotalSumPulpvolume = g.Sum(@_ => @_.SumPulpvolume),
-            TotalSumAshquantity = g.Sum(@_ => @_.SumAshquantity)
+            TotalSumDepth = g.Sum(x => x.SumDepth2),
+            TotalSumPulpvolume = g.Sum(x => x.SumPulpvolume),
+            TotalSumAshquantity = g.Sum(x => x.SumAshquantity)
         });
 
         var projectInfo = await _repository.AsyncExecuter.FirstOrDefaultAsync(query);
