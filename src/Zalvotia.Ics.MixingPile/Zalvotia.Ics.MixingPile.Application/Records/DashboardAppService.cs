@@ -61,7 +61,7 @@ public class DashboardAppService : MixingPileAppService, IDashboardAppService
         var projectInfo = await _repository.AsyncExecuter.FirstOrDefaultAsync(query);
         projectInfo ??= new ProjectInfo();
 
-        projectInfo!.ProjectTotalSumDepth =
+        projectInfo.ProjectTotalSumDepth =
             float.Parse((await _settingManager.GetOrNullForCurrentTenantAsync("MixingPile.ProjectTotalSumDepth"))!);
         projectInfo.ProjectName = await _settingManager.GetOrNullForCurrentTenantAsync("MixingPile.PorjectName");
 
@@ -69,8 +69,8 @@ public class DashboardAppService : MixingPileAppService, IDashboardAppService
 
         foreach (var c in await _clientRepository.GetListAsync(false))
         {
-            projectInfo!.Lat = c.Lat;
-            projectInfo!.Lng = c.Lng;
+            projectInfo.Lat = c.Lat;
+            projectInfo.Lng = c.Lng;
             var client = new MixingPileClientRealDto
             {
                 Id = c.Id,
@@ -79,6 +79,6 @@ public class DashboardAppService : MixingPileAppService, IDashboardAppService
             projectInfo.Clients.Add(client);
         }
 
-        return projectInfo!;
+        return projectInfo;
     }
 }
